@@ -136,8 +136,14 @@ namespace PDFtoPocketMod
         /// </summary>
         public void drawPDFtoPage(XGraphics gfx, double xpos, double ypos, double width, double height)
         {
-            XRect pos = new XRect(xpos, ypos, width, height);         //Setup the position of where we want to draw
+            XGraphicsState state = gfx.Save();
+            // The origin moves to (xpos, ypos) and a negative size flips that axis, so the page
+            // fills the rectangle from there back to xpos + width, ypos + height, mirrored.
+            gfx.TranslateTransform(xpos, ypos);
+            gfx.ScaleTransform(width < 0 ? -1 : 1, height < 0 ? -1 : 1);
+            XRect pos = new XRect(0, 0, Math.Abs(width), Math.Abs(height));         //Setup the position of where we want to draw
             gfx.DrawImage(form, pos);
+            gfx.Restore(state);
         }
 
         public void drawGuides(XGraphics gfx)
