@@ -293,9 +293,8 @@ namespace PDFtoPocketModApp
                 // empty and the load throws into the catch below.
                 pmRenderer.loadPDF(openFileDialog1.FileName);           //Load the PDF into XImage
                 pmRenderer.createOutputPDF();                           //Setup new PDF document
-                // SelectedIndex is cast straight to PageSize, so the list order must line up with
-                // the enum's numeric values.
-                pmRenderer.buildPagesTraditional((PageSize)(printFormatCb.SelectedIndex));   //Build pages and shift XImage
+                // The list holds the PageSize values themselves, so the chosen item is the size.
+                pmRenderer.buildPagesTraditional((PageSize)(printFormatCb.SelectedItem));   //Build pages and shift XImage
                 pmRenderer.saveOutputPDF(saveFileDialog1.FileName);     //Save output PDF to users logation
 			}
 			catch(Exception)
