@@ -44,9 +44,8 @@ namespace PDFtoPocketModApp
             InitializeComponent();
 
             //Build Combo Box
-            Array pgszs = Enum.GetValues(typeof(PdfSharp.PageSize));
             // The list holds every PageSize value, so any paper size PdfSharp knows can be picked.
-            printFormatCb.DataSource = pgszs;
+            printFormatCb.DataSource = Enum.GetValues(typeof(PdfSharp.PageSize));
             printFormatCb.SelectedItem = PageSize.Letter;
 		}
 
